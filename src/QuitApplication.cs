@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class QuitApplication : MonoBehaviour{
+
+    public QuitApplication() {
+
+    }
+
+    //close program 
+    public void ExitGame()
+    {
+        // Ends only a built player; in the editor this call has no effect.
+        Application.Quit();
+    }
+}
