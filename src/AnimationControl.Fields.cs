@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public partial class AnimationControl
+{
+    public GameObject playAndStopButton;
+    public Sprite playImage, stopImage;
+    private bool play;
+}

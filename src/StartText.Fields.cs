@@ -1,0 +1,6 @@
+using UnityEngine.UI;
+
+public partial class StartText
+{
+    public Text startText;
+}
