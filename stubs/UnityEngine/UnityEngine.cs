@@ -234,7 +234,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => held[button] && !before[button];
         public static bool GetMouseButtonUp(int button) => !held[button] && before[button];
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
-        public static float GetAxisRaw(string axisName) => axes.GetValueOrDefault(axisName);
+        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 
         // The host sets the buttons held and the axes' moves for the next frame.
         public static void SetMouseButton(int button, bool down) => held[button] = down;
@@ -287,9 +287,12 @@ namespace UnityEngine
                 Vector3 toCentre = sphere.transform.position - ray.origin;
                 float along = Vector3.Dot(toCentre, ray.direction);
                 float gap = Vector3.Dot(toCentre, toCentre) - along * along, r2 = sphere.radius * sphere.radius;
-                if (gap > r2 || along + MathF.Sqrt(r2 - gap) < 0)
+                if (gap > r2)
                     continue;
-                float distance = Math.Max(0, along - MathF.Sqrt(r2 - gap));
+                float half = MathF.Sqrt(r2 - gap);
+                if (along + half < 0)
+                    continue;
+                float distance = Math.Max(0, along - half);
                 if (distance < hit.distance)
                     hit = new RaycastHit { collider = sphere, distance = distance };
             }
