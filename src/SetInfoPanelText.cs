@@ -28,17 +28,22 @@ public partial class SetInfoPanelText : MonoBehaviour
 
     void Update ()
     {
-        // Buttons b1 to b4 each show the facts of the matching model.
+        // Buttons b1 to b4 each show the facts of the matching model; each frame replaces the
+        // listener, so a click runs its handler once.
         Button btn1 = b1.GetComponent<Button>();
+        btn1.onClick.RemoveListener(TaskOnClickB1);
         btn1.onClick.AddListener(TaskOnClickB1);
 
         Button btn2 = b2.GetComponent<Button>();
+        btn2.onClick.RemoveListener(TaskOnClickB2);
         btn2.onClick.AddListener(TaskOnClickB2);
 
         Button btn3 = b3.GetComponent<Button>();
+        btn3.onClick.RemoveListener(TaskOnClickB3);
         btn3.onClick.AddListener(TaskOnClickB3);
 
         Button btn4 = b4.GetComponent<Button>();
+        btn4.onClick.RemoveListener(TaskOnClickB4);
         btn4.onClick.AddListener(TaskOnClickB4);
     }
 

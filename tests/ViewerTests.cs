@@ -163,6 +163,10 @@ public class ViewerTests
             scene.Click("b" + b);
             Assert.StartsWith($"<b>{gearboxes[b - 1]}</b>", text.text);
         }
+        // Open for several frames, each button still holds its one listener.
+        var onClick = GameObject.Find("b1").GetComponent<Button>().onClick;
+        var calls = (System.Collections.ICollection)onClick.GetType().GetField("calls", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(onClick);
+        Assert.Equal(1, calls.Count);
     }
 
     [Fact]

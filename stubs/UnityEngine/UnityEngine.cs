@@ -325,6 +325,7 @@ namespace UnityEngine.Events
     {
         readonly List<Action> calls = new List<Action>();
         public void AddListener(Action call) => calls.Add(call);
+        public void RemoveListener(Action call) => calls.Remove(call);
 
         public void Invoke()
         {
