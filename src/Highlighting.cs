@@ -3,10 +3,6 @@ using UnityEngine.EventSystems;
 
 public partial class Highlighting : MonoBehaviour
 {
-    public Highlighting() {
-
-    }
-
     void Start()
     {
         // Renderer.material gives this object its own material copy, so colouring it leaves other

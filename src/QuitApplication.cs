@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class QuitApplication : MonoBehaviour{
 
-    public QuitApplication() {
-
-    }
-
     //close program 
     public void ExitGame()
     {

@@ -3,10 +3,6 @@ using UnityEngine.UI;
 
 public partial class SetInfoPanelText : MonoBehaviour
 {
-    public SetInfoPanelText() {
-
-    }
-
     void Start ()
     {
         //in case the panel is closed and opened again, we need to set the text form the last loaded object

@@ -1,14 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// The prompt is shown at start and hidden for good on the first left-button release anywhere.
+/// </summary>
 public partial class StartText : MonoBehaviour
 {
-
-    /// <summary>
-    /// The prompt is shown at start and hidden for good on the first left-button release anywhere.
-    /// </summary>
-    public StartText() {
-
-    }
 
     // Use this for initialization
     void Start ()
